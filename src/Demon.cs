@@ -21,7 +21,7 @@ public class Demon : MonoBehaviour {
 	public Vector3 momentum;
 	public bool attacking = false;
 	public bool stunned = false;
-	float stunStart = 0;
+	float stunEnd = 0;
 	public List<GameObject> smackSounds = new List<GameObject>();
 	[System.NonSerialized]
 	public bool dead = false;
@@ -58,8 +58,7 @@ public class Demon : MonoBehaviour {
 
 	void Prioritize () {
 		if (stunned && !dead) {
-			// stunStart holds the stun's end time, not its start.
-			if (stunStart < Time.timeSinceLevelLoad) {
+			if (stunEnd < Time.timeSinceLevelLoad) {
 				stunned = false;
 				anim.Play ("Idle", true);
 			}
@@ -143,7 +142,7 @@ public class Demon : MonoBehaviour {
 
 	public void Stun (Shuriken star = null) {
 		stunned = true;
-		stunStart = Time.timeSinceLevelLoad + stunDuration;
+		stunEnd = Time.timeSinceLevelLoad + stunDuration;
 	}
 
 	void Defended () {
